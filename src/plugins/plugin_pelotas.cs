@@ -317,11 +317,12 @@ namespace plugins
         }
 
         /// <summary>
-        /// Only logs. The response is left as the caller passed it.
+        /// The city's lot send is already synchronous, so this hands on to BeltaroEnviarLoteRps.
         /// </summary>
         public void BeltaroEnviarLoteRpsSincrono(nfsetipos.BeltaroEnviarLoteRpsEnvio envio, String url, X509Certificate2 certificado, int tentativas, int intervalo, ref String resposta)
         {
             Log.WriteLine("plugin_pelotas BeltaroEnviarLoteRpsSincrono v6 28/10/2021");
+            BeltaroEnviarLoteRps(envio, url, certificado, ref resposta);
         }
 
         public void BeltaroConsultarLoteRps(nfsetipos.BeltaroConsultarLoteRpsEnvio envio, String url, X509Certificate2 certificado, ref String resposta)
@@ -513,10 +514,10 @@ namespace plugins
 
                 XmlNodeList nodelist2 = docc.GetElementsByTagName("Serie", "*");
 
-                // A file is written only when the first Numero element has text. The nodelist
-                // indexes assume the response contains at least three Numero elements and one
-                // Serie element.
-                if (nodelist[0].InnerText != "")
+                // A file is written only when the response holds an NFS-e whose first Numero
+                // element has text. The nodelist indexes assume the response contains at least
+                // three Numero elements and one Serie element.
+                if (docc.GetElementsByTagName("CompNfse", "*").Count > 0 && nodelist[0].InnerText != "")
                 {
                     if (!System.IO.Directory.Exists("lotes"))
                         System.IO.Directory.CreateDirectory("lotes");
@@ -999,6 +1000,7 @@ namespace plugins
 
                 servObj.IssRetido = servObjorig.IssRetido;
                 servObj.ResponsavelRetencao = servObjorig.ResponsavelRetencao;
+                servObj.ResponsavelRetencaoSpecified = servObjorig.ResponsavelRetencaoSpecified;
 
                 servObj.ItemListaServico = servObjorig.ItemListaServico;
 
@@ -1529,22 +1531,24 @@ namespace plugins
             {
                 resposta_obj.Item = new nfsetipos.ConsultarLoteRpsRespostaListaNfse();
 
-                // Only the first CompNfse of the list is converted, and any others are dropped.
-                // The version is fixed at 2.00.
-                nfsetipos.tcCompNfse[] CompNfse1 = new nfsetipos.tcCompNfse[1];
-
-                CompNfse1[0] = new nfsetipos.tcCompNfse();
-
+                // Every CompNfse of the list is converted. The version is fixed at 2.00.
                 nfse_pelotas.ConsultarLoteRpsRespostaListaNfse idk1 = (nfse_pelotas.ConsultarLoteRpsRespostaListaNfse)(object)((nfse_pelotas.ConsultarLoteRpsResposta)orig).Item;
 
-                CompNfse1[0].Nfse = new nfsetipos.tcNfse();
-                CompNfse1[0].Nfse.versao = "2.00";
-                CompNfse1[0].Nfse.InfNfse = new nfsetipos.tcInfNfse();
+                nfsetipos.tcCompNfse[] CompNfse1 = new nfsetipos.tcCompNfse[idk1.CompNfse.Length];
 
-                nfse_pelotas.tcInfNfse nfseOrig = ((nfse_pelotas.ConsultarLoteRpsRespostaListaNfse)idk1).CompNfse[0].Nfse.InfNfse;
-                nfsetipos.tcInfNfse nfseDest = CompNfse1[0].Nfse.InfNfse;
+                for (int i = 0; i < CompNfse1.Length; i++)
+                {
+                    CompNfse1[i] = new nfsetipos.tcCompNfse();
 
-                ConverteNfse(nfseOrig, nfseDest);
+                    CompNfse1[i].Nfse = new nfsetipos.tcNfse();
+                    CompNfse1[i].Nfse.versao = "2.00";
+                    CompNfse1[i].Nfse.InfNfse = new nfsetipos.tcInfNfse();
+
+                    nfse_pelotas.tcInfNfse nfseOrig = ((nfse_pelotas.ConsultarLoteRpsRespostaListaNfse)idk1).CompNfse[i].Nfse.InfNfse;
+                    nfsetipos.tcInfNfse nfseDest = CompNfse1[i].Nfse.InfNfse;
+
+                    ConverteNfse(nfseOrig, nfseDest);
+                }
 
                 ((nfsetipos.ConsultarLoteRpsRespostaListaNfse)(object)resposta_obj.Item).CompNfse = CompNfse1;
             }
@@ -1640,20 +1644,23 @@ namespace plugins
             {
                 resposta_obj.Item = new nfsetipos.ConsultarNfseFaixaRespostaListaNfse();
 
-                nfsetipos.tcCompNfse[] CompNfse1 = new nfsetipos.tcCompNfse[1];
-
-                CompNfse1[0] = new nfsetipos.tcCompNfse();
-
                 nfse_pelotas.ConsultarNfseFaixaRespostaListaNfse idk1 = (nfse_pelotas.ConsultarNfseFaixaRespostaListaNfse)((nfse_pelotas.ConsultarNfseFaixaResposta)orig).Item;
 
-                CompNfse1[0].Nfse = new nfsetipos.tcNfse();
-                CompNfse1[0].Nfse.versao = "2.00";
-                CompNfse1[0].Nfse.InfNfse = new nfsetipos.tcInfNfse();
+                nfsetipos.tcCompNfse[] CompNfse1 = new nfsetipos.tcCompNfse[idk1.CompNfse.Length];
 
-                nfse_pelotas.tcInfNfse nfseOrig = ((nfse_pelotas.ConsultarNfseFaixaRespostaListaNfse)idk1).CompNfse[0].Nfse.InfNfse;
-                nfsetipos.tcInfNfse nfseDest = CompNfse1[0].Nfse.InfNfse;
+                for (int i = 0; i < CompNfse1.Length; i++)
+                {
+                    CompNfse1[i] = new nfsetipos.tcCompNfse();
 
-                ConverteNfse(nfseOrig, nfseDest);
+                    CompNfse1[i].Nfse = new nfsetipos.tcNfse();
+                    CompNfse1[i].Nfse.versao = "2.00";
+                    CompNfse1[i].Nfse.InfNfse = new nfsetipos.tcInfNfse();
+
+                    nfse_pelotas.tcInfNfse nfseOrig = ((nfse_pelotas.ConsultarNfseFaixaRespostaListaNfse)idk1).CompNfse[i].Nfse.InfNfse;
+                    nfsetipos.tcInfNfse nfseDest = CompNfse1[i].Nfse.InfNfse;
+
+                    ConverteNfse(nfseOrig, nfseDest);
+                }
 
                 ((nfsetipos.ConsultarNfseFaixaRespostaListaNfse)resposta_obj.Item).CompNfse = CompNfse1;
             }
@@ -1716,8 +1723,7 @@ namespace plugins
 
                 confCanc.Pedido.InfPedidoCancelamento.IdentificacaoNfse = new nfsetipos.tcIdentificacaoNfse();
                 confCanc.Pedido.InfPedidoCancelamento.IdentificacaoNfse.CpfCnpj = new nfsetipos.tcCpfCnpj();
-                // Cpf is always set as the element name here, whatever the document length.
-                confCanc.Pedido.InfPedidoCancelamento.IdentificacaoNfse.CpfCnpj.ItemElementName = nfsetipos.ItemChoiceType.Cpf;
+                confCanc.Pedido.InfPedidoCancelamento.IdentificacaoNfse.CpfCnpj.ItemElementName = confCancOrig.Pedido.InfPedidoCancelamento.IdentificacaoNfse.CpfCnpj.ItemElementName == nfse_pelotas.ItemChoiceType.Cpf ? nfsetipos.ItemChoiceType.Cpf : nfsetipos.ItemChoiceType.Cnpj;
                 confCanc.Pedido.InfPedidoCancelamento.IdentificacaoNfse.CpfCnpj.Item = confCancOrig.Pedido.InfPedidoCancelamento.IdentificacaoNfse.CpfCnpj.Item;
                 confCanc.Pedido.InfPedidoCancelamento.IdentificacaoNfse.InscricaoMunicipal = confCancOrig.Pedido.InfPedidoCancelamento.IdentificacaoNfse.InscricaoMunicipal;
                 confCanc.Pedido.InfPedidoCancelamento.IdentificacaoNfse.CodigoMunicipio = confCancOrig.Pedido.InfPedidoCancelamento.IdentificacaoNfse.CodigoMunicipio;
@@ -1925,7 +1931,7 @@ namespace plugins
                 infOrigem.Prestador = new nfsetipos.tcIdentificacaoPrestador();
 
                 infOrigem.Prestador.CpfCnpj = new nfsetipos.tcCpfCnpj();
-                infOrigem.Prestador.CpfCnpj.ItemElementName = nfsetipos.ItemChoiceType.Cpf;
+                infOrigem.Prestador.CpfCnpj.ItemElementName = infDest.Prestador.CpfCnpj.ItemElementName == nfse_pelotas.ItemChoiceType.Cpf ? nfsetipos.ItemChoiceType.Cpf : nfsetipos.ItemChoiceType.Cnpj;
                 infOrigem.Prestador.CpfCnpj.Item = infDest.Prestador.CpfCnpj.Item;
 
                 infOrigem.Prestador.InscricaoMunicipal = infDest.Prestador.InscricaoMunicipal;
@@ -1940,7 +1946,7 @@ namespace plugins
 
                 // Assumes the taker identification and its CpfCnpj are present whenever a taker
                 // is. A missing one throws.
-                infOrigem.Tomador.IdentificacaoTomador.CpfCnpj.ItemElementName = infDest.Tomador.IdentificacaoTomador.CpfCnpj.ItemElementName == 0 ? nfsetipos.ItemChoiceType.Cpf : nfsetipos.ItemChoiceType.Cnpj;
+                infOrigem.Tomador.IdentificacaoTomador.CpfCnpj.ItemElementName = infDest.Tomador.IdentificacaoTomador.CpfCnpj.ItemElementName == nfse_pelotas.ItemChoiceType.Cpf ? nfsetipos.ItemChoiceType.Cpf : nfsetipos.ItemChoiceType.Cnpj;
 
                 infOrigem.Tomador.IdentificacaoTomador.CpfCnpj.Item = infDest.Tomador.IdentificacaoTomador.CpfCnpj.Item;
                 infOrigem.Tomador.IdentificacaoTomador.InscricaoMunicipal = infDest.Tomador.IdentificacaoTomador.InscricaoMunicipal;
@@ -1961,8 +1967,12 @@ namespace plugins
                     infOrigem.Tomador.Endereco.CodigoMunicipioSpecified = infDest.Tomador.Endereco.CodigoMunicipioSpecified;
                     infOrigem.Tomador.Endereco.CodigoMunicipio = infDest.Tomador.Endereco.CodigoMunicipio;
                     infOrigem.Tomador.Endereco.Uf = infDest.Tomador.Endereco.Uf;
-                    // CodigoPais arrives as text and must be numeric. Empty or null text throws.
-                    infOrigem.Tomador.Endereco.CodigoPais = Int32.Parse(infDest.Tomador.Endereco.CodigoPais);
+                    // CodigoPais arrives as text and is carried only when the answer has one.
+                    if (!String.IsNullOrEmpty(infDest.Tomador.Endereco.CodigoPais))
+                    {
+                        infOrigem.Tomador.Endereco.CodigoPaisSpecified = true;
+                        infOrigem.Tomador.Endereco.CodigoPais = Int32.Parse(infDest.Tomador.Endereco.CodigoPais);
+                    }
                     infOrigem.Tomador.Endereco.Cep = infDest.Tomador.Endereco.Cep.ToString();
                 }
 
