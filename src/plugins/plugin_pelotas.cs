@@ -35,6 +35,11 @@ namespace plugins
             homologacao = "https://wshomo.pelotas.rs.gov.br/wsnfse/NfseWSISAPI.dll/soap/INfse";
         }
 
+        static plugin_pelotas()
+        {
+            ServicePointManager.ServerCertificateValidationCallback = ValidaCertificado;
+        }
+
         private static bool ValidaCertificado(object sender, X509Certificate certificate, X509Chain chain, System.Net.Security.SslPolicyErrors sslPolicyErrors)
         {
             Log.WriteLine("Validando certificado: " + certificate.GetName());
