@@ -1,7 +1,5 @@
 using System;
 using System.Net;
-using System.Text;
-using System.Threading.Tasks;
 using nfsetipos;
 using Xunit;
 
@@ -42,26 +40,26 @@ namespace tests
         [Fact]
         public void RespostaIlegivelViraE99()
         {
-            int porta = PortaLivre();
-            HttpListener servidor = new HttpListener();
-            servidor.Prefixes.Add("http://127.0.0.1:" + porta + "/");
-            servidor.Start();
-            Task.Run(() =>
-            {
-                HttpListenerContext ctx = servidor.GetContext();
-                byte[] corpo = Encoding.UTF8.GetBytes("<?xml version=\"1.0\" encoding=\"utf-8\"?><soap:Envelope xmlns:soap=\"http://schemas.xmlsoap.org/soap/envelope/\" xmlns:tns=\"http://nfse.abrasf.org.br/\">"
-                    + "<soap:Body><tns:RecepcionarLoteRpsSincronoResponse soap:encodingStyle=\"http://schemas.xmlsoap.org/soap/encoding/\"><return><outputXML>Servico indisponivel</outputXML></return>"
-                    + "</tns:RecepcionarLoteRpsSincronoResponse></soap:Body></soap:Envelope>");
-                ctx.Response.ContentType = "text/xml; charset=utf-8";
-                ctx.Response.OutputStream.Write(corpo, 0, corpo.Length);
-                ctx.Response.Close();
-            });
-
             string resposta = "";
-            plugin.BeltaroEnviarLoteRps(Exemplo<BeltaroEnviarLoteRpsEnvio>("enviar_lote.xml"), "http://127.0.0.1:" + porta + "/", certificado, ref resposta);
-            servidor.Close();
+            plugin.BeltaroEnviarLoteRps(Exemplo<BeltaroEnviarLoteRpsEnvio>("enviar_lote.xml"), ServicoQueResponde("RecepcionarLoteRpsSincrono", "Servico indisponivel"), certificado, ref resposta);
 
             Assert.Equal("E99", Tag(resposta, "Codigo"));
+        }
+
+        [Fact]
+        public void MensagemSemCorrecaoChegaAoChamador()
+        {
+            const string MENSAGEM = "<ListaMensagemRetorno><MensagemRetorno><Codigo>E10</Codigo><Mensagem>RPS ja informado.</Mensagem></MensagemRetorno></ListaMensagemRetorno>";
+            string resposta = "";
+
+            plugin.BeltaroEnviarLoteRps(Exemplo<BeltaroEnviarLoteRpsEnvio>("enviar_lote.xml"),
+                ServicoQueResponde("RecepcionarLoteRpsSincrono", "<EnviarLoteRpsSincronoResposta xmlns=\"" + NS + "\">" + MENSAGEM + "</EnviarLoteRpsSincronoResposta>"), certificado, ref resposta);
+            Assert.Equal("E10", Tag(resposta, "Codigo"));
+
+            plugin.BeltaroEnviarLoteRps(Exemplo<BeltaroEnviarLoteRpsEnvio>("substituir.xml"),
+                ServicoQueResponde("SubstituirNfse", "<SubstituirNfseResposta xmlns=\"" + NS + "\">" + MENSAGEM + "</SubstituirNfseResposta>"), certificado, ref resposta);
+            Assert.Equal("E10", Tag(resposta, "Codigo"));
+            Assert.DoesNotContain("Correcao", resposta);
         }
 
         [Fact]

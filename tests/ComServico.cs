@@ -3,8 +3,11 @@ using System.Diagnostics;
 using System.IO;
 using System.Net;
 using System.Net.Sockets;
+using System.Security;
 using System.Security.Cryptography.X509Certificates;
+using System.Text;
 using System.Text.RegularExpressions;
+using System.Threading.Tasks;
 using System.Xml;
 using System.Xml.Serialization;
 using nfsecomum;
@@ -53,6 +56,31 @@ namespace tests
             int porta = ((IPEndPoint)l.LocalEndpoint).Port;
             l.Stop();
             return porta;
+        }
+
+        /// <summary>
+        /// A service on a free loopback port that answers one call of the operation with outputXML,
+        /// as the city's service would; returns its URL.
+        /// </summary>
+        protected static string ServicoQueResponde(string operacao, string outputXML)
+        {
+            string endereco = "http://127.0.0.1:" + PortaLivre() + "/";
+            HttpListener servidor = new HttpListener();
+            servidor.Prefixes.Add(endereco);
+            servidor.Start();
+            Task.Run(() =>
+            {
+                HttpListenerContext ctx = servidor.GetContext();
+                byte[] corpo = Encoding.UTF8.GetBytes("<?xml version=\"1.0\" encoding=\"utf-8\"?><soap:Envelope xmlns:soap=\"http://schemas.xmlsoap.org/soap/envelope/\" xmlns:tns=\"http://nfse.abrasf.org.br/\">"
+                    + "<soap:Body><tns:" + operacao + "Response soap:encodingStyle=\"http://schemas.xmlsoap.org/soap/encoding/\"><return><outputXML>" + SecurityElement.Escape(outputXML) + "</outputXML></return>"
+                    + "</tns:" + operacao + "Response></soap:Body></soap:Envelope>");
+                ctx.Response.ContentType = "text/xml; charset=utf-8";
+                ctx.Response.ContentLength64 = corpo.Length;
+                ctx.Response.OutputStream.Write(corpo, 0, corpo.Length);
+                ctx.Response.Close();
+                servidor.Close();
+            });
+            return endereco;
         }
 
         /// <summary>A sample request of examples/, read as the start reads it.</summary>

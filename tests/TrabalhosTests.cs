@@ -88,6 +88,24 @@ namespace tests
         }
 
         [Fact]
+        public void ConsultaNfseDeTomadorSemIdentificacaoESemCep()
+        {
+            BeltaroEnviarLoteRpsEnvio lote = Exemplo<BeltaroEnviarLoteRpsEnvio>("enviar_lote.xml");
+            lote.EnviarLoteRpsEnvio.LoteRps.ListaRps[0].InfDeclaracaoPrestacaoServico.Tomador.IdentificacaoTomador = null;
+            lote.EnviarLoteRpsEnvio.LoteRps.ListaRps[1].InfDeclaracaoPrestacaoServico.Tomador.Endereco.Cep = null;
+            string resposta = "";
+            plugin.BeltaroEnviarLoteRps(lote, url, certificado, ref resposta);
+
+            plugin.BeltaroConsultarNfse(Exemplo<BeltaroConsultarNfseEnvio>("consultar_nfse_faixa.xml"), url, null, ref resposta);
+
+            tcDadosTomador[] tomadores = ((ConsultarNfseFaixaRespostaListaNfse)Le<ConsultarNfseFaixaResposta>(resposta).Item).CompNfse
+                .Select(n => n.Nfse.InfNfse.DeclaracaoPrestacaoServico.InfDeclaracaoPrestacaoServico.Tomador).ToArray();
+            Assert.Null(tomadores[0].IdentificacaoTomador);
+            Assert.Equal("Cliente Exemplo SA", tomadores[0].RazaoSocial);
+            Assert.Null(tomadores[1].Endereco.Cep);
+        }
+
+        [Fact]
         public void CancelaNfse()
         {
             EnviaLote("h");
@@ -112,6 +130,24 @@ namespace tests
             tcInfNfse nova = ((ConsultarLoteRpsRespostaListaNfse)lote.Item).CompNfse.Single().Nfse.InfNfse;
             Assert.Equal("3", nova.Numero);
             Assert.Equal("1", nova.NfseSubstituida);
+        }
+
+        [Fact]
+        public void SubstituicaoDePrestadorComCpfEnviaCpf()
+        {
+            BeltaroEnviarLoteRpsEnvio envio = Exemplo<BeltaroEnviarLoteRpsEnvio>("substituir.xml");
+            foreach (tcCpfCnpj documento in new[] { envio.EnviarLoteRpsEnvio.LoteRps.CpfCnpj, envio.EnviarLoteRpsEnvio.LoteRps.ListaRps[0].InfDeclaracaoPrestacaoServico.Prestador.CpfCnpj })
+            {
+                documento.ItemElementName = ItemChoiceType.Cpf;
+                documento.Item = "12345678909";
+            }
+            string resposta = "";
+            plugin.BeltaroEnviarLoteRps(envio, url, certificado, ref resposta);
+
+            // The stand-in knows no such provider; what counts is the request the plug-in sent.
+            string enviado = File.ReadAllText("integrador_nfse.log");
+            Assert.Contains("<Cpf>12345678909</Cpf>", enviado);
+            Assert.DoesNotContain("<Cnpj>12345678909</Cnpj>", enviado);
         }
     }
 }

@@ -181,8 +181,7 @@ namespace plugins
                 doc.LoadXml(resposta);
 
                 // An error is detected by substring. The messages are then rebuilt in the shared
-                // namespace, and Correcao is added only when non-empty. Each MensagemRetorno must
-                // have at least three children, or Item(2) is null and throws.
+                // namespace, and Correcao is added only when present and non-empty.
                 if(resposta.Contains("ListaMensagemRetorno"))
                 {
                     XmlNodeList nodelist2 = doc.GetElementsByTagName("MensagemRetorno", "*");
@@ -192,7 +191,7 @@ namespace plugins
                     {
 
                         resposta += "<MensagemRetorno><Codigo>" + compmsg.ChildNodes.Item(0).InnerText + "</Codigo><Mensagem>" + compmsg.ChildNodes.Item(1).InnerText + "</Mensagem>";
-                        if (compmsg.ChildNodes.Item(2).InnerText.Trim() != "")
+                        if (compmsg.ChildNodes.Count > 2 && compmsg.ChildNodes.Item(2).InnerText.Trim() != "")
                             resposta += "<Correcao>" + compmsg.ChildNodes.Item(2).InnerText + "</Correcao>";
                         resposta += "</MensagemRetorno>";
                     }
@@ -1139,10 +1138,12 @@ namespace plugins
             enviarSubNfseObj.SubstituicaoNfse.Pedido.InfPedidoCancelamento.IdentificacaoNfse.CpfCnpj = new nfse_pelotas.tcCpfCnpj();
             if (orig.EnviarLoteRpsEnvio.LoteRps.CpfCnpj.Item.Length == 14)
             {
+                enviarSubNfseObj.SubstituicaoNfse.Pedido.InfPedidoCancelamento.IdentificacaoNfse.CpfCnpj.ItemElementName = nfse_pelotas.ItemChoiceType.Cnpj;
                 enviarSubNfseObj.SubstituicaoNfse.Pedido.InfPedidoCancelamento.IdentificacaoNfse.CpfCnpj.Item = orig.EnviarLoteRpsEnvio.LoteRps.CpfCnpj.Item;
             }
             else
             {
+                enviarSubNfseObj.SubstituicaoNfse.Pedido.InfPedidoCancelamento.IdentificacaoNfse.CpfCnpj.ItemElementName = nfse_pelotas.ItemChoiceType.Cpf;
                 enviarSubNfseObj.SubstituicaoNfse.Pedido.InfPedidoCancelamento.IdentificacaoNfse.CpfCnpj.Item = orig.EnviarLoteRpsEnvio.LoteRps.CpfCnpj.Item;
             }
 
@@ -1311,10 +1312,12 @@ namespace plugins
 
                 if (rpsObjorig.Prestador.CpfCnpj.Item.Length == 14)
                 {
+                    enviarSubNfseObj.SubstituicaoNfse.Rps.InfDeclaracaoPrestacaoServico.Prestador.CpfCnpj.ItemElementName = nfse_pelotas.ItemChoiceType.Cnpj;
                     enviarSubNfseObj.SubstituicaoNfse.Rps.InfDeclaracaoPrestacaoServico.Prestador.CpfCnpj.Item = rpsObjorig.Prestador.CpfCnpj.Item;
                 }
                 else
                 {
+                    enviarSubNfseObj.SubstituicaoNfse.Rps.InfDeclaracaoPrestacaoServico.Prestador.CpfCnpj.ItemElementName = nfse_pelotas.ItemChoiceType.Cpf;
                     enviarSubNfseObj.SubstituicaoNfse.Rps.InfDeclaracaoPrestacaoServico.Prestador.CpfCnpj.Item = rpsObjorig.Prestador.CpfCnpj.Item;
                 }
 
@@ -1946,15 +1949,21 @@ namespace plugins
             {
                 infOrigem.Tomador = new nfsetipos.tcDadosTomador();
 
-                infOrigem.Tomador.IdentificacaoTomador = new nfsetipos.tcIdentificacaoTomador();
-                infOrigem.Tomador.IdentificacaoTomador.CpfCnpj = new nfsetipos.tcCpfCnpj();
+                // The taker identification and its CpfCnpj are carried only when the answer has
+                // them: a taker may have only a name, or be foreign.
+                if (infDest.Tomador.IdentificacaoTomador != null)
+                {
+                    infOrigem.Tomador.IdentificacaoTomador = new nfsetipos.tcIdentificacaoTomador();
 
-                // Assumes the taker identification and its CpfCnpj are present whenever a taker
-                // is. A missing one throws.
-                infOrigem.Tomador.IdentificacaoTomador.CpfCnpj.ItemElementName = infDest.Tomador.IdentificacaoTomador.CpfCnpj.ItemElementName == nfse_pelotas.ItemChoiceType.Cpf ? nfsetipos.ItemChoiceType.Cpf : nfsetipos.ItemChoiceType.Cnpj;
+                    if (infDest.Tomador.IdentificacaoTomador.CpfCnpj != null)
+                    {
+                        infOrigem.Tomador.IdentificacaoTomador.CpfCnpj = new nfsetipos.tcCpfCnpj();
+                        infOrigem.Tomador.IdentificacaoTomador.CpfCnpj.ItemElementName = infDest.Tomador.IdentificacaoTomador.CpfCnpj.ItemElementName == nfse_pelotas.ItemChoiceType.Cpf ? nfsetipos.ItemChoiceType.Cpf : nfsetipos.ItemChoiceType.Cnpj;
+                        infOrigem.Tomador.IdentificacaoTomador.CpfCnpj.Item = infDest.Tomador.IdentificacaoTomador.CpfCnpj.Item;
+                    }
 
-                infOrigem.Tomador.IdentificacaoTomador.CpfCnpj.Item = infDest.Tomador.IdentificacaoTomador.CpfCnpj.Item;
-                infOrigem.Tomador.IdentificacaoTomador.InscricaoMunicipal = infDest.Tomador.IdentificacaoTomador.InscricaoMunicipal;
+                    infOrigem.Tomador.IdentificacaoTomador.InscricaoMunicipal = infDest.Tomador.IdentificacaoTomador.InscricaoMunicipal;
+                }
 
                 infOrigem.Tomador.RazaoSocial = infDest.Tomador.RazaoSocial;
 
@@ -1978,7 +1987,7 @@ namespace plugins
                         infOrigem.Tomador.Endereco.CodigoPaisSpecified = true;
                         infOrigem.Tomador.Endereco.CodigoPais = Int32.Parse(infDest.Tomador.Endereco.CodigoPais);
                     }
-                    infOrigem.Tomador.Endereco.Cep = infDest.Tomador.Endereco.Cep.ToString();
+                    infOrigem.Tomador.Endereco.Cep = infDest.Tomador.Endereco.Cep;
                 }
 
                 if (infDest.Tomador.Contato != null)
@@ -2040,9 +2049,8 @@ namespace plugins
 
                         foreach (XmlNode compmsg in nodelist2)
                         {
-                            // Each message must have at least three children, or Item(2) is null
-                            // and the catch below produces E99.
-                            mensagem_retorno += "<MensagemRetorno><Codigo>" + compmsg.ChildNodes.Item(0).InnerText + "</Codigo><Mensagem>" + compmsg.ChildNodes.Item(1).InnerText + "</Mensagem><Correcao>" + compmsg.ChildNodes.Item(2).InnerText + "</Correcao></MensagemRetorno>";
+                            // A message without a third child gets an empty Correcao.
+                            mensagem_retorno += "<MensagemRetorno><Codigo>" + compmsg.ChildNodes.Item(0).InnerText + "</Codigo><Mensagem>" + compmsg.ChildNodes.Item(1).InnerText + "</Mensagem><Correcao>" + (compmsg.ChildNodes.Count > 2 ? compmsg.ChildNodes.Item(2).InnerText : "") + "</Correcao></MensagemRetorno>";
                         }
 
                         EnviarLoteRpsResposta = "<EnviarLoteRpsResposta xmlns=\"http://www.abrasf.org.br/nfse.xsd\"><ListaMensagemRetorno>" + mensagem_retorno + "</ListaMensagemRetorno></EnviarLoteRpsResposta>";
