@@ -50,7 +50,6 @@ namespace plugins
         {
             MemoryStream ms = new MemoryStream(500 * 1024);
             Stream xmlStrStream = ms;
-            xmlStrStream = ms;
             XmlSerializer serializer = null;
             byte[] bufferUTF8 = null;
             String xmlUTF8;
@@ -1522,25 +1521,25 @@ namespace plugins
 
             // Item must not be null, or GetType throws. The first check and the chain below are
             // independent, but the types are exclusive, so at most one branch fills Item.
-            if (((nfse_pelotas.ConsultarLoteRpsResposta)orig).Item.GetType() == typeof(nfse_pelotas.ListaMensagemRetorno))
+            if (orig.Item.GetType() == typeof(nfse_pelotas.ListaMensagemRetorno))
             {
                 resposta_obj.Item = new nfsetipos.ListaMensagemRetorno();
 
-                ConverteListaMensagemRetorno((nfse_pelotas.ListaMensagemRetorno)((nfse_pelotas.ConsultarLoteRpsResposta)orig).Item, (nfsetipos.ListaMensagemRetorno)(object)resposta_obj.Item);
+                ConverteListaMensagemRetorno((nfse_pelotas.ListaMensagemRetorno)orig.Item, (nfsetipos.ListaMensagemRetorno)resposta_obj.Item);
             }
 
-            if (((nfse_pelotas.ConsultarLoteRpsResposta)orig).Item.GetType() == typeof(nfse_pelotas.ListaMensagemRetornoLote))
+            if (orig.Item.GetType() == typeof(nfse_pelotas.ListaMensagemRetornoLote))
             {
                 resposta_obj.Item = new nfsetipos.ListaMensagemRetornoLote();
 
-                ConverteListaMensagemRetornoLote((nfse_pelotas.ListaMensagemRetornoLote)((nfse_pelotas.ConsultarLoteRpsResposta)orig).Item, (nfsetipos.ListaMensagemRetornoLote)(object)resposta_obj.Item);
+                ConverteListaMensagemRetornoLote((nfse_pelotas.ListaMensagemRetornoLote)orig.Item, (nfsetipos.ListaMensagemRetornoLote)resposta_obj.Item);
             }
-            else if (((nfse_pelotas.ConsultarLoteRpsResposta)orig).Item.GetType() == typeof(nfse_pelotas.ConsultarLoteRpsRespostaListaNfse))
+            else if (orig.Item.GetType() == typeof(nfse_pelotas.ConsultarLoteRpsRespostaListaNfse))
             {
                 resposta_obj.Item = new nfsetipos.ConsultarLoteRpsRespostaListaNfse();
 
                 // Every CompNfse of the list is converted. The version is fixed at 2.00.
-                nfse_pelotas.ConsultarLoteRpsRespostaListaNfse idk1 = (nfse_pelotas.ConsultarLoteRpsRespostaListaNfse)(object)((nfse_pelotas.ConsultarLoteRpsResposta)orig).Item;
+                nfse_pelotas.ConsultarLoteRpsRespostaListaNfse idk1 = (nfse_pelotas.ConsultarLoteRpsRespostaListaNfse)orig.Item;
 
                 nfsetipos.tcCompNfse[] CompNfse1 = new nfsetipos.tcCompNfse[idk1.CompNfse.Length];
 
@@ -1552,13 +1551,13 @@ namespace plugins
                     CompNfse1[i].Nfse.versao = "2.00";
                     CompNfse1[i].Nfse.InfNfse = new nfsetipos.tcInfNfse();
 
-                    nfse_pelotas.tcInfNfse nfseOrig = ((nfse_pelotas.ConsultarLoteRpsRespostaListaNfse)idk1).CompNfse[i].Nfse.InfNfse;
+                    nfse_pelotas.tcInfNfse nfseOrig = idk1.CompNfse[i].Nfse.InfNfse;
                     nfsetipos.tcInfNfse nfseDest = CompNfse1[i].Nfse.InfNfse;
 
                     ConverteNfse(nfseOrig, nfseDest);
                 }
 
-                ((nfsetipos.ConsultarLoteRpsRespostaListaNfse)(object)resposta_obj.Item).CompNfse = CompNfse1;
+                ((nfsetipos.ConsultarLoteRpsRespostaListaNfse)resposta_obj.Item).CompNfse = CompNfse1;
             }
 
             return resposta_obj;
@@ -1591,14 +1590,14 @@ namespace plugins
         {
             nfsetipos.ConsultarNfseRpsResposta resposta_obj = new nfsetipos.ConsultarNfseRpsResposta();
 
-            if (((nfse_pelotas.ConsultarNfseRpsResposta)orig).Item.GetType() == typeof(nfse_pelotas.ListaMensagemRetorno))
+            if (orig.Item.GetType() == typeof(nfse_pelotas.ListaMensagemRetorno))
             {
                 resposta_obj.Item = new nfsetipos.ListaMensagemRetorno();
 
-                ConverteListaMensagemRetorno((nfse_pelotas.ListaMensagemRetorno)((nfse_pelotas.ConsultarNfseRpsResposta)orig).Item, (nfsetipos.ListaMensagemRetorno)(object)resposta_obj.Item);
+                ConverteListaMensagemRetorno((nfse_pelotas.ListaMensagemRetorno)orig.Item, (nfsetipos.ListaMensagemRetorno)resposta_obj.Item);
             }
             // An Item of any other type leaves resposta_obj.Item null.
-            if (((nfse_pelotas.ConsultarNfseRpsResposta)orig).Item.GetType() == typeof(nfse_pelotas.tcCompNfse))
+            if (orig.Item.GetType() == typeof(nfse_pelotas.tcCompNfse))
             {
                 nfsetipos.tcCompNfse CompNfse1 = new nfsetipos.tcCompNfse();
 
@@ -1642,17 +1641,17 @@ namespace plugins
         {
             nfsetipos.ConsultarNfseFaixaResposta resposta_obj = new nfsetipos.ConsultarNfseFaixaResposta();
 
-            if (((nfse_pelotas.ConsultarNfseFaixaResposta)orig).Item.GetType() == typeof(nfse_pelotas.ListaMensagemRetorno))
+            if (orig.Item.GetType() == typeof(nfse_pelotas.ListaMensagemRetorno))
             {
                 resposta_obj.Item = new nfsetipos.ListaMensagemRetorno();
 
-                ConverteListaMensagemRetorno((nfse_pelotas.ListaMensagemRetorno)((nfse_pelotas.ConsultarNfseFaixaResposta)orig).Item, (nfsetipos.ListaMensagemRetorno)resposta_obj.Item);
+                ConverteListaMensagemRetorno((nfse_pelotas.ListaMensagemRetorno)orig.Item, (nfsetipos.ListaMensagemRetorno)resposta_obj.Item);
             }
-            if (((nfse_pelotas.ConsultarNfseFaixaResposta)orig).Item.GetType() == typeof(nfse_pelotas.ConsultarNfseFaixaRespostaListaNfse))
+            if (orig.Item.GetType() == typeof(nfse_pelotas.ConsultarNfseFaixaRespostaListaNfse))
             {
                 resposta_obj.Item = new nfsetipos.ConsultarNfseFaixaRespostaListaNfse();
 
-                nfse_pelotas.ConsultarNfseFaixaRespostaListaNfse idk1 = (nfse_pelotas.ConsultarNfseFaixaRespostaListaNfse)((nfse_pelotas.ConsultarNfseFaixaResposta)orig).Item;
+                nfse_pelotas.ConsultarNfseFaixaRespostaListaNfse idk1 = (nfse_pelotas.ConsultarNfseFaixaRespostaListaNfse)orig.Item;
 
                 nfsetipos.tcCompNfse[] CompNfse1 = new nfsetipos.tcCompNfse[idk1.CompNfse.Length];
 
@@ -1664,7 +1663,7 @@ namespace plugins
                     CompNfse1[i].Nfse.versao = "2.00";
                     CompNfse1[i].Nfse.InfNfse = new nfsetipos.tcInfNfse();
 
-                    nfse_pelotas.tcInfNfse nfseOrig = ((nfse_pelotas.ConsultarNfseFaixaRespostaListaNfse)idk1).CompNfse[i].Nfse.InfNfse;
+                    nfse_pelotas.tcInfNfse nfseOrig = idk1.CompNfse[i].Nfse.InfNfse;
                     nfsetipos.tcInfNfse nfseDest = CompNfse1[i].Nfse.InfNfse;
 
                     ConverteNfse(nfseOrig, nfseDest);
@@ -1707,7 +1706,7 @@ namespace plugins
             {
                 resposta_obj.Item = new nfsetipos.ListaMensagemRetorno();
 
-                ConverteListaMensagemRetorno((nfse_pelotas.ListaMensagemRetorno)(object)orig.Item, (nfsetipos.ListaMensagemRetorno)(object)resposta_obj.Item);
+                ConverteListaMensagemRetorno((nfse_pelotas.ListaMensagemRetorno)orig.Item, (nfsetipos.ListaMensagemRetorno)resposta_obj.Item);
             }
 
             if (orig.Item.GetType() == typeof(nfse_pelotas.tcCancelamentoNfse))
