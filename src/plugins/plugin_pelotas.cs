@@ -1539,9 +1539,9 @@ namespace plugins
                 resposta_obj.Item = new nfsetipos.ConsultarLoteRpsRespostaListaNfse();
 
                 // Every CompNfse of the list is converted. The version is fixed at 2.00.
-                nfse_pelotas.ConsultarLoteRpsRespostaListaNfse idk1 = (nfse_pelotas.ConsultarLoteRpsRespostaListaNfse)orig.Item;
+                nfse_pelotas.ConsultarLoteRpsRespostaListaNfse listaNfse = (nfse_pelotas.ConsultarLoteRpsRespostaListaNfse)orig.Item;
 
-                nfsetipos.tcCompNfse[] CompNfse1 = new nfsetipos.tcCompNfse[idk1.CompNfse.Length];
+                nfsetipos.tcCompNfse[] CompNfse1 = new nfsetipos.tcCompNfse[listaNfse.CompNfse.Length];
 
                 for (int i = 0; i < CompNfse1.Length; i++)
                 {
@@ -1551,7 +1551,7 @@ namespace plugins
                     CompNfse1[i].Nfse.versao = "2.00";
                     CompNfse1[i].Nfse.InfNfse = new nfsetipos.tcInfNfse();
 
-                    nfse_pelotas.tcInfNfse nfseOrig = idk1.CompNfse[i].Nfse.InfNfse;
+                    nfse_pelotas.tcInfNfse nfseOrig = listaNfse.CompNfse[i].Nfse.InfNfse;
                     nfsetipos.tcInfNfse nfseDest = CompNfse1[i].Nfse.InfNfse;
 
                     ConverteNfse(nfseOrig, nfseDest);
@@ -1651,9 +1651,9 @@ namespace plugins
             {
                 resposta_obj.Item = new nfsetipos.ConsultarNfseFaixaRespostaListaNfse();
 
-                nfse_pelotas.ConsultarNfseFaixaRespostaListaNfse idk1 = (nfse_pelotas.ConsultarNfseFaixaRespostaListaNfse)orig.Item;
+                nfse_pelotas.ConsultarNfseFaixaRespostaListaNfse listaNfse = (nfse_pelotas.ConsultarNfseFaixaRespostaListaNfse)orig.Item;
 
-                nfsetipos.tcCompNfse[] CompNfse1 = new nfsetipos.tcCompNfse[idk1.CompNfse.Length];
+                nfsetipos.tcCompNfse[] CompNfse1 = new nfsetipos.tcCompNfse[listaNfse.CompNfse.Length];
 
                 for (int i = 0; i < CompNfse1.Length; i++)
                 {
@@ -1663,7 +1663,7 @@ namespace plugins
                     CompNfse1[i].Nfse.versao = "2.00";
                     CompNfse1[i].Nfse.InfNfse = new nfsetipos.tcInfNfse();
 
-                    nfse_pelotas.tcInfNfse nfseOrig = idk1.CompNfse[i].Nfse.InfNfse;
+                    nfse_pelotas.tcInfNfse nfseOrig = listaNfse.CompNfse[i].Nfse.InfNfse;
                     nfsetipos.tcInfNfse nfseDest = CompNfse1[i].Nfse.InfNfse;
 
                     ConverteNfse(nfseOrig, nfseDest);
@@ -1825,41 +1825,39 @@ namespace plugins
             nfseDest.DeclaracaoPrestacaoServico = new nfsetipos.tcDeclaracaoPrestacaoServico();
             nfseDest.DeclaracaoPrestacaoServico.InfDeclaracaoPrestacaoServico = new nfsetipos.tcInfDeclaracaoPrestacaoServico();
 
-            // infOrigem is the shared object being filled, and infDest is the city object being
-            // read.
-            nfsetipos.tcInfDeclaracaoPrestacaoServico infOrigem = nfseDest.DeclaracaoPrestacaoServico.InfDeclaracaoPrestacaoServico;
-            nfse_pelotas.tcInfDeclaracaoPrestacaoServico infDest = nfseOrig.DeclaracaoPrestacaoServico.InfDeclaracaoPrestacaoServico;
+            nfsetipos.tcInfDeclaracaoPrestacaoServico infDest = nfseDest.DeclaracaoPrestacaoServico.InfDeclaracaoPrestacaoServico;
+            nfse_pelotas.tcInfDeclaracaoPrestacaoServico infOrigem = nfseOrig.DeclaracaoPrestacaoServico.InfDeclaracaoPrestacaoServico;
 
             //Rps
-            infOrigem.Rps = new nfsetipos.tcInfRps();
+            infDest.Rps = new nfsetipos.tcInfRps();
 
-            infOrigem.Rps.IdentificacaoRps = new nfsetipos.tcIdentificacaoRps();
-            infOrigem.Rps.IdentificacaoRps.Numero = infDest.Rps.IdentificacaoRps.Numero;
-            infOrigem.Rps.IdentificacaoRps.Serie = infDest.Rps.IdentificacaoRps.Serie;
-            infOrigem.Rps.IdentificacaoRps.Tipo = infDest.Rps.IdentificacaoRps.Tipo;
+            infDest.Rps.IdentificacaoRps = new nfsetipos.tcIdentificacaoRps();
+            infDest.Rps.IdentificacaoRps.Numero = infOrigem.Rps.IdentificacaoRps.Numero;
+            infDest.Rps.IdentificacaoRps.Serie = infOrigem.Rps.IdentificacaoRps.Serie;
+            infDest.Rps.IdentificacaoRps.Tipo = infOrigem.Rps.IdentificacaoRps.Tipo;
 
-            infOrigem.Rps.DataEmissao = infDest.Rps.DataEmissao;
+            infDest.Rps.DataEmissao = infOrigem.Rps.DataEmissao;
 
             // Status is always 1, and no replaced RPS is carried over, whatever the city data
             // holds.
-            infOrigem.Rps.Status = 1;
+            infDest.Rps.Status = 1;
 
-            infOrigem.Rps.RpsSubstituido = null;
+            infDest.Rps.RpsSubstituido = null;
 
-            infOrigem.Competencia = infDest.Competencia;
+            infDest.Competencia = infOrigem.Competencia;
 
             //Servico
-            if (infDest.Servico != null)
+            if (infOrigem.Servico != null)
             {
 
-                infOrigem.Servico = new nfsetipos.tcDadosServico();
+                infDest.Servico = new nfsetipos.tcDadosServico();
 
-                nfse_pelotas.tcDadosServico servOrigem = infDest.Servico;
-                nfsetipos.tcDadosServico servDest = infOrigem.Servico;
+                nfse_pelotas.tcDadosServico servOrigem = infOrigem.Servico;
+                nfsetipos.tcDadosServico servDest = infDest.Servico;
 
                 if (servOrigem.Valores != null)
                 {
-                    infOrigem.Servico.Valores = new nfsetipos.tcValoresDeclaracaoServico();
+                    infDest.Servico.Valores = new nfsetipos.tcValoresDeclaracaoServico();
 
                     nfse_pelotas.tcValoresDeclaracaoServico valOrigem = servOrigem.Valores;
                     nfsetipos.tcValoresDeclaracaoServico valDest = servDest.Valores;
@@ -1933,80 +1931,80 @@ namespace plugins
 
             //Prestador
 
-            if (infDest.Prestador != null)
+            if (infOrigem.Prestador != null)
             {
-                infOrigem.Prestador = new nfsetipos.tcIdentificacaoPrestador();
+                infDest.Prestador = new nfsetipos.tcIdentificacaoPrestador();
 
-                infOrigem.Prestador.CpfCnpj = new nfsetipos.tcCpfCnpj();
-                infOrigem.Prestador.CpfCnpj.ItemElementName = infDest.Prestador.CpfCnpj.ItemElementName == nfse_pelotas.ItemChoiceType.Cpf ? nfsetipos.ItemChoiceType.Cpf : nfsetipos.ItemChoiceType.Cnpj;
-                infOrigem.Prestador.CpfCnpj.Item = infDest.Prestador.CpfCnpj.Item;
+                infDest.Prestador.CpfCnpj = new nfsetipos.tcCpfCnpj();
+                infDest.Prestador.CpfCnpj.ItemElementName = infOrigem.Prestador.CpfCnpj.ItemElementName == nfse_pelotas.ItemChoiceType.Cpf ? nfsetipos.ItemChoiceType.Cpf : nfsetipos.ItemChoiceType.Cnpj;
+                infDest.Prestador.CpfCnpj.Item = infOrigem.Prestador.CpfCnpj.Item;
 
-                infOrigem.Prestador.InscricaoMunicipal = infDest.Prestador.InscricaoMunicipal;
+                infDest.Prestador.InscricaoMunicipal = infOrigem.Prestador.InscricaoMunicipal;
             }
 
-            if (infDest.Tomador != null)
+            if (infOrigem.Tomador != null)
             {
-                infOrigem.Tomador = new nfsetipos.tcDadosTomador();
+                infDest.Tomador = new nfsetipos.tcDadosTomador();
 
                 // The taker identification and its CpfCnpj are carried only when the answer has
                 // them: a taker may have only a name, or be foreign.
-                if (infDest.Tomador.IdentificacaoTomador != null)
+                if (infOrigem.Tomador.IdentificacaoTomador != null)
                 {
-                    infOrigem.Tomador.IdentificacaoTomador = new nfsetipos.tcIdentificacaoTomador();
+                    infDest.Tomador.IdentificacaoTomador = new nfsetipos.tcIdentificacaoTomador();
 
-                    if (infDest.Tomador.IdentificacaoTomador.CpfCnpj != null)
+                    if (infOrigem.Tomador.IdentificacaoTomador.CpfCnpj != null)
                     {
-                        infOrigem.Tomador.IdentificacaoTomador.CpfCnpj = new nfsetipos.tcCpfCnpj();
-                        infOrigem.Tomador.IdentificacaoTomador.CpfCnpj.ItemElementName = infDest.Tomador.IdentificacaoTomador.CpfCnpj.ItemElementName == nfse_pelotas.ItemChoiceType.Cpf ? nfsetipos.ItemChoiceType.Cpf : nfsetipos.ItemChoiceType.Cnpj;
-                        infOrigem.Tomador.IdentificacaoTomador.CpfCnpj.Item = infDest.Tomador.IdentificacaoTomador.CpfCnpj.Item;
+                        infDest.Tomador.IdentificacaoTomador.CpfCnpj = new nfsetipos.tcCpfCnpj();
+                        infDest.Tomador.IdentificacaoTomador.CpfCnpj.ItemElementName = infOrigem.Tomador.IdentificacaoTomador.CpfCnpj.ItemElementName == nfse_pelotas.ItemChoiceType.Cpf ? nfsetipos.ItemChoiceType.Cpf : nfsetipos.ItemChoiceType.Cnpj;
+                        infDest.Tomador.IdentificacaoTomador.CpfCnpj.Item = infOrigem.Tomador.IdentificacaoTomador.CpfCnpj.Item;
                     }
 
-                    infOrigem.Tomador.IdentificacaoTomador.InscricaoMunicipal = infDest.Tomador.IdentificacaoTomador.InscricaoMunicipal;
+                    infDest.Tomador.IdentificacaoTomador.InscricaoMunicipal = infOrigem.Tomador.IdentificacaoTomador.InscricaoMunicipal;
                 }
 
-                infOrigem.Tomador.RazaoSocial = infDest.Tomador.RazaoSocial;
+                infDest.Tomador.RazaoSocial = infOrigem.Tomador.RazaoSocial;
 
                 //Endereco
-                if (infDest.Tomador.Endereco != null)
+                if (infOrigem.Tomador.Endereco != null)
                 {
 
-                    infOrigem.Tomador.Endereco = new nfsetipos.tcEndereco();
+                    infDest.Tomador.Endereco = new nfsetipos.tcEndereco();
 
-                    infOrigem.Tomador.Endereco.Endereco = infDest.Tomador.Endereco.Endereco;
-                    infOrigem.Tomador.Endereco.Numero = infDest.Tomador.Endereco.Numero;
-                    infOrigem.Tomador.Endereco.Complemento = infDest.Tomador.Endereco.Complemento;
-                    infOrigem.Tomador.Endereco.Bairro = infDest.Tomador.Endereco.Bairro;
+                    infDest.Tomador.Endereco.Endereco = infOrigem.Tomador.Endereco.Endereco;
+                    infDest.Tomador.Endereco.Numero = infOrigem.Tomador.Endereco.Numero;
+                    infDest.Tomador.Endereco.Complemento = infOrigem.Tomador.Endereco.Complemento;
+                    infDest.Tomador.Endereco.Bairro = infOrigem.Tomador.Endereco.Bairro;
 
-                    infOrigem.Tomador.Endereco.CodigoMunicipioSpecified = infDest.Tomador.Endereco.CodigoMunicipioSpecified;
-                    infOrigem.Tomador.Endereco.CodigoMunicipio = infDest.Tomador.Endereco.CodigoMunicipio;
-                    infOrigem.Tomador.Endereco.Uf = infDest.Tomador.Endereco.Uf;
+                    infDest.Tomador.Endereco.CodigoMunicipioSpecified = infOrigem.Tomador.Endereco.CodigoMunicipioSpecified;
+                    infDest.Tomador.Endereco.CodigoMunicipio = infOrigem.Tomador.Endereco.CodigoMunicipio;
+                    infDest.Tomador.Endereco.Uf = infOrigem.Tomador.Endereco.Uf;
                     // CodigoPais arrives as text and is carried only when the answer has one.
-                    if (!String.IsNullOrEmpty(infDest.Tomador.Endereco.CodigoPais))
+                    if (!String.IsNullOrEmpty(infOrigem.Tomador.Endereco.CodigoPais))
                     {
-                        infOrigem.Tomador.Endereco.CodigoPaisSpecified = true;
-                        infOrigem.Tomador.Endereco.CodigoPais = Int32.Parse(infDest.Tomador.Endereco.CodigoPais);
+                        infDest.Tomador.Endereco.CodigoPaisSpecified = true;
+                        infDest.Tomador.Endereco.CodigoPais = Int32.Parse(infOrigem.Tomador.Endereco.CodigoPais);
                     }
-                    infOrigem.Tomador.Endereco.Cep = infDest.Tomador.Endereco.Cep;
+                    infDest.Tomador.Endereco.Cep = infOrigem.Tomador.Endereco.Cep;
                 }
 
-                if (infDest.Tomador.Contato != null)
+                if (infOrigem.Tomador.Contato != null)
                 {
-                    infOrigem.Tomador.Contato = new nfsetipos.tcContato();
+                    infDest.Tomador.Contato = new nfsetipos.tcContato();
 
-                    infOrigem.Tomador.Contato.Email = infDest.Tomador.Contato.Email;
-                    infOrigem.Tomador.Contato.Telefone = infDest.Tomador.Contato.Telefone;
+                    infDest.Tomador.Contato.Email = infOrigem.Tomador.Contato.Email;
+                    infDest.Tomador.Contato.Telefone = infOrigem.Tomador.Contato.Telefone;
                 }
 
             }
 
             // Intermediary and construction data are never carried into the shared type.
-            infOrigem.Intermediario = null;
-            infOrigem.ConstrucaoCivil = null;
+            infDest.Intermediario = null;
+            infDest.ConstrucaoCivil = null;
 
-            infOrigem.RegimeEspecialTributacaoSpecified = infDest.RegimeEspecialTributacaoSpecified;
-            infOrigem.RegimeEspecialTributacao = infDest.RegimeEspecialTributacao;
-            infOrigem.OptanteSimplesNacional = infDest.OptanteSimplesNacional;
-            infOrigem.IncentivoFiscal = infDest.IncentivoFiscal;
+            infDest.RegimeEspecialTributacaoSpecified = infOrigem.RegimeEspecialTributacaoSpecified;
+            infDest.RegimeEspecialTributacao = infOrigem.RegimeEspecialTributacao;
+            infDest.OptanteSimplesNacional = infOrigem.OptanteSimplesNacional;
+            infDest.IncentivoFiscal = infOrigem.IncentivoFiscal;
         }
 
         private string converteEnviarLoteRpsRespostaOrig(string respPref, nfsetipos.BeltaroEnviarLoteRpsEnvio envio)
