@@ -211,7 +211,7 @@ namespace plugins
             }
             else
             {
-                Log.WriteLine("plugin_pelotas BeltaroEnviarLoteRps v6 28/10/2021");
+                Log.WriteLine("plugin_pelotas BeltaroEnviarLoteRps " + VERSAO);
 
                 //conversão das classes
                 nfse_pelotas.EnviarLoteRpsEnvio enviarLoteRpsObj = ConverteEnviarLoteRpsEnvio(envio);
@@ -324,13 +324,13 @@ namespace plugins
         /// </summary>
         public void BeltaroEnviarLoteRpsSincrono(nfsetipos.BeltaroEnviarLoteRpsEnvio envio, String url, X509Certificate2 certificado, int tentativas, int intervalo, ref String resposta)
         {
-            Log.WriteLine("plugin_pelotas BeltaroEnviarLoteRpsSincrono v6 28/10/2021");
+            Log.WriteLine("plugin_pelotas BeltaroEnviarLoteRpsSincrono " + VERSAO);
             BeltaroEnviarLoteRps(envio, url, certificado, ref resposta);
         }
 
         public void BeltaroConsultarLoteRps(nfsetipos.BeltaroConsultarLoteRpsEnvio envio, String url, X509Certificate2 certificado, ref String resposta)
         {
-            Log.WriteLine("plugin_pelotas BeltaroConsultarLoteRps v6 28/10/2021");
+            Log.WriteLine("plugin_pelotas BeltaroConsultarLoteRps " + VERSAO);
 
             // A protocol that contains "." and no "-" is treated as one built by the plugin as
             // Numero.Serie.Tipo during substitution. It is answered with a query by RPS, because
@@ -568,7 +568,7 @@ namespace plugins
 
         public void BeltaroConsultarNfseRps(nfsetipos.BeltaroConsultarNfseRpsEnvio envio, String url, X509Certificate2 certificado, ref String resposta)
         {
-            Log.WriteLine("plugin_pelotas BeltaroConsultarNfseRps v6 28/10/2021");
+            Log.WriteLine("plugin_pelotas BeltaroConsultarNfseRps " + VERSAO);
 
             //conversão das classes
             nfse_pelotas.ConsultarNfseRpsEnvio enviar = ConverteConsultarNfseRpsEnvio(envio);
@@ -669,7 +669,7 @@ namespace plugins
 
         public void BeltaroConsultarNfse(nfsetipos.BeltaroConsultarNfseEnvio envio, String url, X509Certificate2 certificado, ref String resposta)
         {
-            Log.WriteLine("plugin_pelotas BeltaroConsultarNfse v6 28/10/2021");
+            Log.WriteLine("plugin_pelotas BeltaroConsultarNfse " + VERSAO);
 
             //conversão das classes
             nfse_pelotas.ConsultarNfseFaixaEnvio enviar = ConverteConsultarNfseEnvio(envio);
@@ -770,7 +770,7 @@ namespace plugins
 
         public void BeltaroCancelarNfse(nfsetipos.BeltaroCancelarNfseEnvio envio, String url, X509Certificate2 certificado, ref String resposta)
         {
-            Log.WriteLine("plugin_pelotas BeltaroCancelarNfse v6 28/10/2021");
+            Log.WriteLine("plugin_pelotas BeltaroCancelarNfse " + VERSAO);
 
             nfse_pelotas.CancelarNfseEnvio enviar = ConverteCancelarNfseEnvio(envio);
 
