@@ -1538,26 +1538,9 @@ namespace plugins
             {
                 resposta_obj.Item = new nfsetipos.ConsultarLoteRpsRespostaListaNfse();
 
-                // Every CompNfse of the list is converted. The version is fixed at 2.00.
                 nfse_pelotas.ConsultarLoteRpsRespostaListaNfse listaNfse = (nfse_pelotas.ConsultarLoteRpsRespostaListaNfse)orig.Item;
 
-                nfsetipos.tcCompNfse[] CompNfse1 = new nfsetipos.tcCompNfse[listaNfse.CompNfse.Length];
-
-                for (int i = 0; i < CompNfse1.Length; i++)
-                {
-                    CompNfse1[i] = new nfsetipos.tcCompNfse();
-
-                    CompNfse1[i].Nfse = new nfsetipos.tcNfse();
-                    CompNfse1[i].Nfse.versao = "2.00";
-                    CompNfse1[i].Nfse.InfNfse = new nfsetipos.tcInfNfse();
-
-                    nfse_pelotas.tcInfNfse nfseOrig = listaNfse.CompNfse[i].Nfse.InfNfse;
-                    nfsetipos.tcInfNfse nfseDest = CompNfse1[i].Nfse.InfNfse;
-
-                    ConverteNfse(nfseOrig, nfseDest);
-                }
-
-                ((nfsetipos.ConsultarLoteRpsRespostaListaNfse)resposta_obj.Item).CompNfse = CompNfse1;
+                ((nfsetipos.ConsultarLoteRpsRespostaListaNfse)resposta_obj.Item).CompNfse = ConverteListaCompNfse(listaNfse.CompNfse);
             }
 
             return resposta_obj;
@@ -1653,23 +1636,7 @@ namespace plugins
 
                 nfse_pelotas.ConsultarNfseFaixaRespostaListaNfse listaNfse = (nfse_pelotas.ConsultarNfseFaixaRespostaListaNfse)orig.Item;
 
-                nfsetipos.tcCompNfse[] CompNfse1 = new nfsetipos.tcCompNfse[listaNfse.CompNfse.Length];
-
-                for (int i = 0; i < CompNfse1.Length; i++)
-                {
-                    CompNfse1[i] = new nfsetipos.tcCompNfse();
-
-                    CompNfse1[i].Nfse = new nfsetipos.tcNfse();
-                    CompNfse1[i].Nfse.versao = "2.00";
-                    CompNfse1[i].Nfse.InfNfse = new nfsetipos.tcInfNfse();
-
-                    nfse_pelotas.tcInfNfse nfseOrig = listaNfse.CompNfse[i].Nfse.InfNfse;
-                    nfsetipos.tcInfNfse nfseDest = CompNfse1[i].Nfse.InfNfse;
-
-                    ConverteNfse(nfseOrig, nfseDest);
-                }
-
-                ((nfsetipos.ConsultarNfseFaixaRespostaListaNfse)resposta_obj.Item).CompNfse = CompNfse1;
+                ((nfsetipos.ConsultarNfseFaixaRespostaListaNfse)resposta_obj.Item).CompNfse = ConverteListaCompNfse(listaNfse.CompNfse);
             }
             return resposta_obj;
         }
@@ -1783,6 +1750,28 @@ namespace plugins
                     dest.MensagemRetorno[j].Mensagem = orig.MensagemRetorno[j].Mensagem;
                 }
             }
+        }
+
+        private nfsetipos.tcCompNfse[] ConverteListaCompNfse(nfse_pelotas.tcCompNfse[] orig)
+        {
+            // Every CompNfse of the list is converted. The version is fixed at 2.00.
+            nfsetipos.tcCompNfse[] CompNfse1 = new nfsetipos.tcCompNfse[orig.Length];
+
+            for (int i = 0; i < CompNfse1.Length; i++)
+            {
+                CompNfse1[i] = new nfsetipos.tcCompNfse();
+
+                CompNfse1[i].Nfse = new nfsetipos.tcNfse();
+                CompNfse1[i].Nfse.versao = "2.00";
+                CompNfse1[i].Nfse.InfNfse = new nfsetipos.tcInfNfse();
+
+                nfse_pelotas.tcInfNfse nfseOrig = orig[i].Nfse.InfNfse;
+                nfsetipos.tcInfNfse nfseDest = CompNfse1[i].Nfse.InfNfse;
+
+                ConverteNfse(nfseOrig, nfseDest);
+            }
+
+            return CompNfse1;
         }
 
         private void ConverteNfse(nfse_pelotas.tcInfNfse nfseOrig, nfsetipos.tcInfNfse nfseDest)
